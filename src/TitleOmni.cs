@@ -44,10 +44,10 @@ public class TitleOmni : MonoBehaviour
 
     public void changeSpeed(bool up)
     {
-        // Lower indexes are slower, so "up" decrements; the index is clamped to the table range
+        // Lower indexes are slower, so "up" increments; the index is clamped to the table range
         // 0..6.
-        if (up) PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) - 1, 0, 6));
-        else PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) + 1, 0, 6));
+        if (up) PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) + 1, 0, 6));
+        else PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) - 1, 0, 6));
     }
 
     public void play()

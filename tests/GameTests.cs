@@ -57,14 +57,27 @@ public class GameTests
     {
         Program.Run("skip");
         Assert.Equal("100%", Speed());
-        Program.Run("down");
-        var shown = Speed();
-        Assert.NotEqual("100%", shown);
+        Program.Run("up");
+        Assert.Equal("200%", Speed());
+        Assert.Equal(6, global::Omni.moveSpeed);
         Program.Setup();
         Program.Run("skip");
-        Assert.Equal(shown, Speed());
-        Program.Run("play");
-        Assert.Equal(3 * global::Omni.speeds[PlayerPrefs.GetInt("moveSpeed")], global::Omni.moveSpeed);
+        Assert.Equal("200%", Speed());
+        Program.Run("down");
+        Assert.Equal("100%", Speed());
+    }
+
+    [Fact]
+    public void SpeedIndexIsClampedAtBothEnds()
+    {
+        Program.Run("skip");
+        Program.Run("up");
+        Program.Run("up");
+        Assert.Equal("200%", Speed());
+        Assert.Equal(6, PlayerPrefs.GetInt("moveSpeed"));
+        for (int i = 0; i < 7; i++) Program.Run("down");
+        Assert.Equal("1%", Speed());
+        Assert.Equal(0, PlayerPrefs.GetInt("moveSpeed"));
     }
 
     [Fact]
