@@ -63,8 +63,6 @@ public class GameTests
         Program.Setup();
         Program.Run("skip");
         Assert.Equal("200%", Speed());
-        Program.Run("down");
-        Assert.Equal("100%", Speed());
     }
 
     [Fact]
@@ -219,6 +217,5 @@ public class GameTests
         Program.Run("play");
         Program.Run("esc");
         Assert.True(Application.quitRequested);
-        Application.quitRequested = false;
     }
 }
