@@ -84,7 +84,7 @@ public class Omni : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 64 + 16f));
-            Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.85f), new Quaternion(0, 0, 0, 1));
+            Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
         }
     }
 

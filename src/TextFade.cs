@@ -13,9 +13,8 @@ public class TextFade : MonoBehaviour {
         while (opacity > 2 * Time.deltaTime)
         {
             yield return new WaitForEndOfFrame();
-            // Appends the alpha as hex to the black color tag; at full opacity 256 gives "100",
-            // and lower values are single or two hex digits.
-            GetComponent<Text>().text = "<color=#000000" + Mathf.RoundToInt(opacity * 0x100).ToString("X") + ">Press Esc to exit</color>";
+            // Appends the alpha as two hex digits to the black color tag, "FF" at full opacity.
+            GetComponent<Text>().text = "<color=#000000" + Mathf.RoundToInt(opacity * 0xFF).ToString("X2") + ">Press Esc to exit</color>";
             opacity -= Time.deltaTime;
             Debug.Log(Mathf.RoundToInt(opacity * 0x100).ToString("X"));
         }
