@@ -21,7 +21,7 @@ public class TitleBuffBunny : MonoBehaviour
                 Instantiate(BuffBunnyEat, transform.position, transform.rotation);
                 Destroy(col.gameObject);
                 Destroy(gameObject);
-                Omni.score += 200;
+                TitleOmni.score += 200;
                 GameObject.Find("200Points").GetComponent<Points>().StartMove();
             }
             else

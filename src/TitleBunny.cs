@@ -26,7 +26,7 @@ public class TitleBunny : MonoBehaviour
             Instantiate(BunnyEat, transform.position, transform.rotation);
             Destroy(col.gameObject);
             Destroy(gameObject);
-            Omni.score += 100;
+            TitleOmni.score += 100;
             // Shows the matching floating points label already in the title scene.
             GameObject.Find("100Points").GetComponent<Points>().StartMove();
         }
@@ -43,7 +43,7 @@ public class TitleBunny : MonoBehaviour
             Instantiate(BuffBunny, transform.position, Quaternion.identity);
             Instantiate(EggSound);
             Destroy(gameObject);
-            Omni.score += 400;
+            TitleOmni.score += 400;
             GameObject.Find("400Points").GetComponent<Points>().StartMove();
         }
     }

@@ -81,16 +81,17 @@ public class GameTests
     [Fact]
     public void TitleDemoEatsCarrotEggAndBombThenDiesAndLoops()
     {
+        TitleOmni.score = 0;
         Assert.Contains("\"Press Esc to exit\"", Program.Run("skip"));
         Program.Run("wait 2.5");
-        Assert.Equal(100, global::Omni.score);
+        Assert.Equal(100, TitleOmni.score);
         Assert.True(At("100Points").y > 1);
         Assert.Equal("", GameObject.Find("Press Esc to exit").GetComponent<Text>().text);
         Assert.Contains("  TitleBuffBunny (", Program.Run("wait 1.5"));
-        Assert.Equal(500, global::Omni.score);
+        Assert.Equal(500, TitleOmni.score);
         Assert.True(At("400Points").y > 1);
         Program.Run("wait 1.5");
-        Assert.Equal(700, global::Omni.score);
+        Assert.Equal(700, TitleOmni.score);
         Assert.True(At("200Points").y > 1);
         Assert.Contains("  DeadBunny (", Program.Run("wait 1.5"));
         var screen = Program.Run("wait 2.5");
@@ -103,6 +104,7 @@ public class GameTests
     public void PlayStartsGameWithThreeLivesAndStoresDefaultSpeed()
     {
         Program.Run("skip");
+        Program.Run("wait 2.5");
         var screen = Program.Run("play");
         Assert.StartsWith("Game", screen);
         Assert.Contains("Lives (0.00, 0.00) \"x 3\"", screen);
