@@ -50,7 +50,7 @@ public class Bunny : MonoBehaviour
         if (col.collider.tag == "Egg")
         {
             // Duration scales inversely with speed; at moveSpeed 3 this gives 10 seconds.
-            Omni.buffTime = 10f / Omni.moveSpeed * 3f;
+            Omni.buffTime = Omni.buffTimeStand / Omni.moveSpeed * 3f;
             Destroy(col.gameObject);
             Instantiate(BuffBunny, transform.position, Quaternion.identity);
             Instantiate(EggSound);

@@ -58,33 +58,33 @@ public class Omni : MonoBehaviour
         // the same at any speed.
         yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 2 + 1f));
         // RoundToInt(Random.value) picks lane 0 or 1, giving y of -0.8 or 1.5.
-        Instantiate(Carrot, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+        Instantiate(Carrot, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         while (true)
         {
             yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value / 2 + 0.5f));
-            Instantiate(Carrot, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+            Instantiate(Carrot, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         }
     }
 
     IEnumerator SpawnBombs()
     {
         yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 4 + 2f));
-        Instantiate(Bomb, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+        Instantiate(Bomb, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         while (true)
         {
             yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 1.3f + 1f));
-            Instantiate(Bomb, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+            Instantiate(Bomb, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         }
     }
 
     IEnumerator SpawnEggs()
     {
         yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 16 + 8f));
-        Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+        Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         while (true)
         {
             yield return new WaitForSeconds(1f / moveSpeed * 3f * (Random.value * 64 + 16f));
-            Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), new Quaternion(0, 0, 0, 1));
+            Instantiate(Egg, new Vector2(7, 2.3f * Mathf.RoundToInt(Random.value) - 0.8f), Quaternion.identity);
         }
     }
 

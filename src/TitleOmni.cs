@@ -36,8 +36,8 @@ public class TitleOmni : MonoBehaviour
 	void Update ()
     {
         // Reads the stored index each frame, default 5, and shows it as a percentage.
-        txt.text = 100 * Omni.speeds[PlayerPrefs.GetInt("moveSpeed", 5)] + "%";
-        Omni.moveSpeed = 3 * Omni.speeds[PlayerPrefs.GetInt("moveSpeed", 5)];
+        txt.text = 100 * Omni.speeds[PlayerPrefs.GetInt("moveSpeed", Omni.currentSpeed)] + "%";
+        Omni.moveSpeed = 3 * Omni.speeds[PlayerPrefs.GetInt("moveSpeed", Omni.currentSpeed)];
 
         if (Input.GetKeyDown(KeyCode.Escape)) Application.Quit();
     }
@@ -46,8 +46,8 @@ public class TitleOmni : MonoBehaviour
     {
         // Lower indexes are slower, so "up" increments; the index is clamped to the table range
         // 0..6.
-        if (up) PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) + 1, 0, 6));
-        else PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", 5) - 1, 0, 6));
+        if (up) PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", Omni.currentSpeed) + 1, 0, 6));
+        else PlayerPrefs.SetInt("moveSpeed", Mathf.Clamp(PlayerPrefs.GetInt("moveSpeed", Omni.currentSpeed) - 1, 0, 6));
     }
 
     public void play()
