@@ -4,8 +4,7 @@ public class Bg : MonoBehaviour
 {
     void Update()
     {
-        var mr = GetComponent<MeshRenderer>();
-        Material m = mr.material;
+        Material m = GetComponent<MeshRenderer>().material;
         Vector2 offset = m.mainTextureOffset;
         // Scrolls the texture at a ninth of the item speed, so the background lags behind carrots
         // and bombs.
